@@ -1,6 +1,14 @@
 using UnityEngine;
 using System.Collections;
 
+/// <summary>Which way the car is being fired through the gates; inBarrer when none.</summary>
+public enum BarrerState
+{
+    inBarrer,
+    LeftToRight,
+    RightToLeft,
+}
+
 /// <summary>
 /// A gate pair that stops the car, then fires it across at Speed. It closes again once the car
 /// leaves the far side.

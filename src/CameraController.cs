@@ -1,6 +1,14 @@
 using UnityEngine;
 using System.Collections;
 using LitJson;
+
+public enum BackMode
+{
+    normal,
+    left,
+    right,
+}
+
 /// <summary>
 /// Drives the selection screen camera: car list from x -24 to 0, driver and Go area near x 25.
 /// </summary>

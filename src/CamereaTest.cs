@@ -1,5 +1,11 @@
 using UnityEngine;
 
+public enum SceneType
+{
+    NoRing,
+    HasRing,
+}
+
 
 public enum CamreaType {
     normal,

@@ -1,5 +1,25 @@
 using UnityEngine;
 
+/// <summary>How the player is steering the car; RightMove (0) is driving forward.</summary>
+public enum CarMoveState
+{
+    RightMove = 0,
+    LeftMove,
+    DrafCar,
+    NormalMove,
+    Idel,
+    LoseControl,
+    BarrerState,
+}
+
+/// <summary>Steering direction while the car is in water.</summary>
+public enum WaterMoveState
+{
+    RightMove,
+    LeftMove,
+    Idel,
+}
+
 /// <summary>
 /// Speed and special-zone state of the car. CardStateSpeed runs one branch per frame for it, and
 /// several branches fall back to Normal by themselves after a timer.

@@ -1,6 +1,12 @@
 using UnityEngine;
 using System.Collections;
 
+public enum SpringType
+{
+    NormalSpring,
+    RoomSpring,
+}
+
 /// <summary>
 /// Spring board driven by a SpringJoint2D on SpringBoardDown; its frequency is dropped for a launch
 /// and restored to 6 one second later.

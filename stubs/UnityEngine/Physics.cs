@@ -1,0 +1,117 @@
+// Stand-in for the Unity engine (UnityEngine): 2D physics. Plain: a fixed step moves each body by its
+// velocity and turns it by its angular velocity; forces and impulses change velocity by mass; a hinge
+// with a motor turns. There is no gravity and no collision detection: the host delivers collisions
+// (it builds Collision2D) and triggers as messages.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum ForceMode2D { Force, Impulse }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity;
+        public float angularVelocity;
+        public float mass = 1, drag, angularDrag = 0.05f, gravityScale = 1;
+        public bool fixedAngle, isKinematic;
+        public Vector2 centerOfMass;
+        public Vector2 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
+
+        float Change(ForceMode2D mode) { return (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1) / mass; }
+        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
+        public void AddForce(Vector2 force, ForceMode2D mode) { velocity += force * Change(mode); }
+        public void AddRelativeForce(Vector2 force, ForceMode2D mode) { AddForce(transform.TransformDirection(force), mode); }
+        public void AddRelativeForce(Vector2 force) { AddRelativeForce(force, ForceMode2D.Force); }
+        public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode)
+        {
+            AddForce(force, mode);
+            Vector2 r = position - worldCenterOfMass;
+            AddTorque(r.x * force.y - r.y * force.x, mode);
+        }
+        public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForceAtPosition(force, position, ForceMode2D.Force); }
+        // Torque in the plain model: the body's inertia is taken as its mass; angular velocity in degrees/s.
+        public void AddTorque(float torque) { AddTorque(torque, ForceMode2D.Force); }
+        public void AddTorque(float torque, ForceMode2D mode) { if (!fixedAngle) angularVelocity += torque * Change(mode) * Mathf.Rad2Deg; }
+
+        internal void Step(float dt)
+        {
+            if (isKinematic) return;
+            velocity = velocity * (1 / (1 + drag * dt));
+            angularVelocity = fixedAngle ? 0 : angularVelocity * (1 / (1 + angularDrag * dt));
+            transform.position += (Vector3)(velocity * dt);
+            if (angularVelocity != 0) transform.Rotate(0, 0, angularVelocity * dt, Space.World);
+        }
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger;
+        public Vector2 offset;
+        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+    }
+    public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
+    public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
+    public class PolygonCollider2D : Collider2D { }
+    public class EdgeCollider2D : Collider2D { }
+
+    public class ContactPoint2D
+    {
+        public Vector2 point, normal;
+        public Collider2D collider, otherCollider;
+    }
+
+    /// <summary>A collision as the engine reports it to the object hit; the host builds it.</summary>
+    public class Collision2D
+    {
+        public Collider2D collider;
+        public Vector2 relativeVelocity;
+        public ContactPoint2D[] contacts = new ContactPoint2D[0];
+        public Collision2D(Collider2D collider) { this.collider = collider; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public struct JointMotor2D { public float motorSpeed, maxMotorTorque; }
+    public struct JointAngleLimits2D { public float min, max; }
+
+    public class Joint2D : Behaviour { public Rigidbody2D connectedBody; }
+    public class HingeJoint2D : Joint2D
+    {
+        public bool useMotor, useLimits;
+        public JointMotor2D motor;
+        public JointAngleLimits2D limits;
+        public float jointAngle;
+
+        internal void Step(float dt)
+        {
+            if (!useMotor || !enabled) return;
+            float angle = jointAngle + motor.motorSpeed * dt;
+            if (useLimits) angle = Mathf.Clamp(angle, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
+            transform.Rotate(0, 0, angle - jointAngle);
+            jointAngle = angle;
+        }
+    }
+    public class SpringJoint2D : Joint2D { public float frequency = 1, dampingRatio, distance = 1; }
+    public class DistanceJoint2D : Joint2D { public float distance = 1; }
+
+    public static class Physics2D
+    {
+        public static Vector2 gravity = new Vector2(0, -9.81f);
+        static readonly HashSet<int> ignored = new HashSet<int>();
+        static int Key(int a, int b) { return a < b ? a * 32 + b : b * 32 + a; }
+        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+        {
+            if (ignore) ignored.Add(Key(layer1, layer2)); else ignored.Remove(Key(layer1, layer2));
+        }
+        public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored.Contains(Key(layer1, layer2)); }
+
+        internal static void Reset() { ignored.Clear(); }
+        internal static void Step(float dt)
+        {
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>()) body.Step(dt);
+            foreach (HingeJoint2D hinge in Object.FindObjectsOfType<HingeJoint2D>()) hinge.Step(dt);
+        }
+    }
+}
