@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): 2D physics. Plain: a fixed step moves each body by its
 // velocity and turns it by its angular velocity; forces and impulses change velocity by mass; a hinge
-// with a motor turns. There is no gravity and no collision detection: the host delivers collisions
-// (it builds Collision2D) and triggers as messages.
+// with a motor turns unless its body's rotation is fixed. There is no gravity and no collision
+// detection: the host delivers collisions (it builds Collision2D) and triggers as messages.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -85,7 +85,8 @@ namespace UnityEngine
 
         internal void Step(float dt)
         {
-            if (!useMotor || !enabled) return;
+            Rigidbody2D body = GetComponent<Rigidbody2D>();
+            if (!useMotor || !enabled || (body != null && body.fixedAngle)) return;
             float angle = jointAngle + motor.motorSpeed * dt;
             if (useLimits) angle = Mathf.Clamp(angle, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
             transform.Rotate(0, 0, angle - jointAngle);
