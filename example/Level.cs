@@ -17,8 +17,9 @@ public static class Level
 
     /// <summary>
     /// The car prefab "Prefab/&lt;name&gt;": CarBody (tag Car) with CardFigerMove and the finger
-    /// detectors, a ToughCollider to tap, two wheels (tag Wheel) with their ground scripts, the
-    /// driver PlayerBody with ChangePlayerBody, fire sprites and brake smoke.
+    /// detectors, a ToughCollider to tap, two wheels (tag Wheel) with their ground scripts and
+    /// FloatingObject (kept only in scene 2), the driver PlayerBody with ChangePlayerBody, fire
+    /// sprites and brake smoke.
     /// </summary>
     public static GameObject CarPrefab(string name, int id)
     {
@@ -27,8 +28,8 @@ public static class Level
             GameObject body = Add("CarBody", root.transform, "Car", typeof(Rigidbody2D), typeof(BoxCollider2D),
                 typeof(CardFigerMove), typeof(FingerDownDetector), typeof(FingerUpDetector));
             Add("ToughCollider", body.transform, "ToughCollider", typeof(BoxCollider2D));
-            GameObject front = Add("FrontWheel", body.transform, "Wheel", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BeWheelStayGround));
-            GameObject behind = Add("BehindWheel", body.transform, "Wheel", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BhWheelStayGround));
+            GameObject front = Add("FrontWheel", body.transform, "Wheel", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BeWheelStayGround), typeof(FloatingObject));
+            GameObject behind = Add("BehindWheel", body.transform, "Wheel", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(BhWheelStayGround), typeof(FloatingObject));
             front.transform.localPosition = new Vector3(1, -0.5f, 0);
             behind.transform.localPosition = new Vector3(-1, -0.5f, 0);
             GameObject player = Add("PlayerBody", body.transform, "Player", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(ChangePlayerBody));
