@@ -23,6 +23,8 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
+    public class ParticleSystemRenderer : Renderer { }
+
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
