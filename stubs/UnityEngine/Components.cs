@@ -5,16 +5,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public class Sprite : Object { }
-    public class Material : Object { public Color color = Color.white; }
-    public class AudioClip : Object { public float length; }
+    public class AudioClip : Object { }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public Material material = new Material();
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class SpriteRenderer : Renderer
@@ -28,20 +24,18 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake;
+        public bool loop;
         public float volume = 1, pitch = 1;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { this.clip = clip; isPlaying = true; }
     }
 
     public class ParticleSystem : Component
     {
         public struct Particle { public Vector3 position, velocity; public float lifetime, startLifetime, size; public Color color; }
-        public float emissionRate = 10, startLifetime = 5, startSize = 1, startSpeed = 5;
-        public bool loop = true, playOnAwake = true;
+        public float emissionRate = 10, startLifetime = 5, startSize = 1;
         public int particleCount { get { return particles.Count; } }
         public bool isPlaying { get; private set; }
         public bool isPaused { get; private set; }
@@ -51,7 +45,6 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; isPaused = false; }
         public void Pause() { isPlaying = false; isPaused = true; }
         public void Clear() { particles.Clear(); }
-        public void Emit(int count) { for (int i = 0; i < count; i++) particles.Add(new Particle { position = transform.position, lifetime = startLifetime, startLifetime = startLifetime, size = startSize, color = Color.white }); }
         public int GetParticles(Particle[] into)
         {
             int n = System.Math.Min(into.Length, particles.Count);
@@ -69,18 +62,13 @@ namespace UnityEngine
     {
         public float speed = 1;
         readonly HashSet<string> triggers = new HashSet<string>();
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
-        /// <summary>Not a Unity API: whether a trigger was set and not yet reset (no state machine consumes it here).</summary>
+        /// <summary>Not a Unity API: whether a trigger was set (no state machine consumes it here).</summary>
         public bool IsTriggered(string name) { return triggers.Contains(name); }
     }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public static Camera main
@@ -96,10 +84,6 @@ namespace UnityEngine
         {
             Vector3 d = p - transform.position;
             return new Vector3((d.x / (orthographicSize * aspect) + 1) / 2 * Screen.width, (d.y / orthographicSize + 1) / 2 * Screen.height, d.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            return transform.position + new Vector3((s.x / Screen.width * 2 - 1) * orthographicSize * aspect, (s.y / Screen.height * 2 - 1) * orthographicSize, s.z);
         }
     }
 }

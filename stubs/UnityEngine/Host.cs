@@ -66,9 +66,6 @@ namespace UnityEngine
             finally { assetMode--; }
         }
 
-        /// <summary>Registers an asset (sprite, clip, prefab) for Resources.Load under path.</summary>
-        public static void Register(string path, Object asset) { assets[path] = asset; }
-
         /// <summary>Runs frames for the given seconds of game time.</summary>
         public static void Run(float seconds)
         {
@@ -265,10 +262,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             timers.RemoveAll(t => t.owner == (object)owner && (method == null || t.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return timers.Any(t => t.owner == (object)owner && t.method == method);
         }
 
         // ---- destroying ----

@@ -46,37 +46,24 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
-        public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
     }
     public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
     public class PolygonCollider2D : Collider2D { }
-    public class EdgeCollider2D : Collider2D { }
-
-    public class ContactPoint2D
-    {
-        public Vector2 point, normal;
-        public Collider2D collider, otherCollider;
-    }
 
     /// <summary>A collision as the engine reports it to the object hit; the host builds it.</summary>
     public class Collision2D
     {
         public Collider2D collider;
-        public Vector2 relativeVelocity;
-        public ContactPoint2D[] contacts = new ContactPoint2D[0];
         public Collision2D(Collider2D collider) { this.collider = collider; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct JointMotor2D { public float motorSpeed, maxMotorTorque; }
     public struct JointAngleLimits2D { public float min, max; }
 
-    public class Joint2D : Behaviour { public Rigidbody2D connectedBody; }
-    public class HingeJoint2D : Joint2D
+    public class HingeJoint2D : Behaviour
     {
         public bool useMotor, useLimits;
         public JointMotor2D motor;
@@ -93,12 +80,10 @@ namespace UnityEngine
             jointAngle = angle;
         }
     }
-    public class SpringJoint2D : Joint2D { public float frequency = 1, dampingRatio, distance = 1; }
-    public class DistanceJoint2D : Joint2D { public float distance = 1; }
+    public class SpringJoint2D : Behaviour { public float frequency = 1; }
 
     public static class Physics2D
     {
-        public static Vector2 gravity = new Vector2(0, -9.81f);
         static readonly HashSet<int> ignored = new HashSet<int>();
         static int Key(int a, int b) { return a < b ? a * 32 + b : b * 32 + a; }
         public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }

@@ -7,10 +7,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, fixedDeltaTime = 0.02f, timeScale = 1;
+        public static float time, deltaTime, fixedDeltaTime = 0.02f;
         public static int frameCount;
-        public static float realtimeSinceStartup { get { return time; } }
-        internal static void Reset() { time = deltaTime = 0; fixedDeltaTime = 0.02f; timeScale = 1; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = 0; fixedDeltaTime = 0.02f; frameCount = 0; }
     }
 
     public static class Screen
@@ -26,7 +25,6 @@ namespace UnityEngine
         /// <summary>The scene loaded last; a load takes effect at the end of the frame (Host.LevelLoading builds it).</summary>
         public static string loadedLevelName = "";
         public static void LoadLevel(string name) { Host.pendingLevel = name; }
-        public static void Quit() { }
     }
 
     public static class Resources
@@ -47,32 +45,21 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        static readonly Dictionary<string, string> values = new Dictionary<string, string>();
         public static void SetString(string key, string value) { values[key] = value; }
         public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v != null ? (string)v : defaultValue; }
-        public static void SetInt(string key, int value) { values[key] = value; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) ? (int)v : defaultValue; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
-        public static float GetFloat(string key) { object v; return values.TryGetValue(key, out v) ? (float)v : 0; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
+        public static string GetString(string key, string defaultValue) { string v; return values.TryGetValue(key, out v) && v != null ? v : defaultValue; }
         public static void DeleteAll() { values.Clear(); }
-        public static void Save() { }
     }
 
     public static class Debug
     {
         public static bool enabled;
         public static void Log(object message) { if (enabled) Console.WriteLine(message); }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }
 
 namespace UnityEngine.EventSystems
