@@ -188,13 +188,9 @@ namespace UnityEngine
                 Type p = m.GetParameters()[0].ParameterType;
                 args[0] = arg != null && p.IsInstanceOfType(arg) ? arg : p.IsValueType ? Activator.CreateInstance(p) : null;
             }
-            object result;
-            try { result = m.Invoke(mb, args); }
-            catch (TargetInvocationException e) { ExceptionDispatchInfoThrow(e.InnerException); throw; }
+            object result = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
             return result is IEnumerator && runRoutine ? StartCoroutine(mb, (IEnumerator)result, name) : result;
         }
-
-        static void ExceptionDispatchInfoThrow(Exception e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e).Throw(); }
 
         internal static void Send(GameObject go, string name, object arg, bool hasArg)
         {
