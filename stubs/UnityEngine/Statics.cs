@@ -54,8 +54,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool enabled;
-        public static void Log(object message) { if (enabled) Console.WriteLine(message); }
+        public static void Log(object message) { Console.WriteLine(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
