@@ -34,11 +34,9 @@ public static class FingerGestures
 public class FingerEvent
 {
     public Vector2 Position { get; set; }
-    public FingerGestures.Finger Finger { get; set; }
 }
 
 public class DragGesture
 {
     public Vector2 DeltaMove { get; set; }
-    public Vector2 Position { get; set; }
 }

@@ -11,7 +11,7 @@ public static class TouchScreen
         finger.Position = screenPos;
         if (FingerGestures.touches.Contains(finger)) return;
         FingerGestures.touches.Add(finger);
-        FingerEvent e = new FingerEvent { Position = screenPos, Finger = finger };
+        FingerEvent e = new FingerEvent { Position = screenPos };
         foreach (FingerDownDetector d in Object.FindObjectsOfType<FingerDownDetector>()) d.Raise(e);
     }
 
@@ -19,7 +19,7 @@ public static class TouchScreen
     {
         FingerGestures.Finger finger = FingerGestures.fingers[index];
         if (!FingerGestures.touches.Remove(finger)) return;
-        FingerEvent e = new FingerEvent { Position = finger.Position, Finger = finger };
+        FingerEvent e = new FingerEvent { Position = finger.Position };
         foreach (FingerUpDetector d in Object.FindObjectsOfType<FingerUpDetector>()) d.Raise(e);
     }
 

@@ -1,13 +1,12 @@
 // Stand-in for the NGUI UI library: the base of its tweens. A tween plays while enabled: each
 // Update moves its factor by Time.deltaTime / duration toward 1 (forward) or 0 (reverse) and
-// applies it. Once stops at the end, disables itself and runs onFinished; Loop wraps; PingPong
-// turns around.
+// applies it. Once stops at the end, disables itself and runs onFinished; Loop wraps.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
+    public enum Style { Once, Loop }
 
     public Style style = Style.Once;
     public float duration = 1f;
@@ -47,11 +46,6 @@ public abstract class UITweener : MonoBehaviour
         if (style == Style.Loop)
         {
             factor -= Mathf.Floor(factor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (factor > 1f) { factor = 2f - factor; forward = false; }
-            else if (factor < 0f) { factor = -factor; forward = true; }
         }
         else if (forward ? factor >= 1f : factor <= 0f)
         {

@@ -34,7 +34,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public struct Particle { public Vector3 position, velocity; public float lifetime, startLifetime, size; public Color color; }
+        public struct Particle { public Vector3 velocity; public float lifetime, startLifetime; }
         public float emissionRate = 10, startLifetime = 5, startSize = 1;
         public int particleCount { get { return particles.Count; } }
         public bool isPlaying { get; private set; }
@@ -44,7 +44,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; isPaused = false; }
         public void Stop() { isPlaying = false; isPaused = false; }
         public void Pause() { isPlaying = false; isPaused = true; }
-        public void Clear() { particles.Clear(); }
         public int GetParticles(Particle[] into)
         {
             int n = System.Math.Min(into.Length, particles.Count);

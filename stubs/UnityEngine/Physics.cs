@@ -28,7 +28,6 @@ namespace UnityEngine
             Vector2 r = position - worldCenterOfMass;
             AddTorque(r.x * force.y - r.y * force.x, mode);
         }
-        public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForceAtPosition(force, position, ForceMode2D.Force); }
         // Torque in the plain model: the body's inertia is taken as its mass; angular velocity in degrees/s.
         public void AddTorque(float torque) { AddTorque(torque, ForceMode2D.Force); }
         public void AddTorque(float torque, ForceMode2D mode) { if (!fixedAngle) angularVelocity += torque * Change(mode) * Mathf.Rad2Deg; }
@@ -47,7 +46,7 @@ namespace UnityEngine
     {
         public bool isTrigger;
     }
-    public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; }
+    public class BoxCollider2D : Collider2D { }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
     public class PolygonCollider2D : Collider2D { }
 
@@ -65,7 +64,7 @@ namespace UnityEngine
 
     public class HingeJoint2D : Behaviour
     {
-        public bool useMotor, useLimits;
+        public bool useMotor;
         public JointMotor2D motor;
         public JointAngleLimits2D limits;
         public float jointAngle;
@@ -75,7 +74,6 @@ namespace UnityEngine
             Rigidbody2D body = GetComponent<Rigidbody2D>();
             if (!useMotor || !enabled || (body != null && body.fixedAngle)) return;
             float angle = jointAngle + motor.motorSpeed * dt;
-            if (useLimits) angle = Mathf.Clamp(angle, Mathf.Min(limits.min, limits.max), Mathf.Max(limits.min, limits.max));
             transform.Rotate(0, 0, angle - jointAngle);
             jointAngle = angle;
         }

@@ -169,7 +169,7 @@ public class AssemblyTests
         Assert.NotNull(GameObject.Find("Racer1(Clone)"));
     }
 
-    // NewSelect scene: the back drags the list; on it two level tiles (the second not free); MS_Select.
+    // NewSelect scene: the back drags the list; on it two level tiles (the second not free, its lock shown); MS_Select.
     void Select()
     {
         Host.Scene("NewSelect", () =>
@@ -184,7 +184,7 @@ public class AssemblyTests
                 tiles[i] = Level.Add("Tile", list.transform, "Select", typeof(SpriteRenderer), typeof(SelectScene), typeof(SceneIsfree));
                 tiles[i].GetComponent<SelectScene>().SceneName = "Car0" + (i + 1);
                 tiles[i].GetComponent<SceneIsfree>().IsFree = i == 0;
-                (tiles[i].GetComponent<SceneIsfree>().LockTexture = Level.Add("Lock", tiles[i].transform, null, typeof(SpriteRenderer))).SetActive(false);
+                (tiles[i].GetComponent<SceneIsfree>().LockTexture = Level.Add("Lock", tiles[i].transform, null, typeof(SpriteRenderer))).SetActive(i == 1);
                 Level.Add("Picture", tiles[i].transform, null, typeof(SpriteRenderer));
             }
             Level.Add("Select", null, null, typeof(MS_Select));
@@ -205,8 +205,9 @@ public class AssemblyTests
         Assert.False(tiles[0].transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(new[] { grey, Color.white, grey }, Colors(tiles[1]));
         Assert.True(tiles[1].transform.GetChild(0).gameObject.activeSelf);
+        World.New();
         Store.Billing.SetPaidForTest(true);
-        Object.FindObjectOfType<MgrScene>().Unlock();
+        Select();
         Assert.Equal(new[] { Color.white, Color.white, Color.white }, Colors(tiles[1]));
         Assert.False(tiles[1].transform.GetChild(0).gameObject.activeSelf);
     }

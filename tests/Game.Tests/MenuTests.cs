@@ -34,7 +34,7 @@ public class MenuTests
         show = Level.Add("ShowCar", null, null, typeof(CarShow));
         GameObject[] shown = { Level.Add("Racer", show.transform, null, typeof(PlayerFree)), Level.Add("Fire", show.transform, null, typeof(PlayerFree)) };
         shown[0].GetComponent<PlayerFree>().isfree = true;
-        Lock(shown[1]);
+        Lock(shown[1], true);
         show.GetComponent<CarShow>().CarS = shown;
         ms = Level.Add("MS_Start", null, null, typeof(MS_Start)).GetComponent<MS_Start>();
         ms.SelectCarGameobjects = new[] { car, car2 };
@@ -59,10 +59,12 @@ public class MenuTests
         d.enabled = on;
     }
 
-    GameObject Lock(GameObject o)
+    // A lock as the scene holds it: shown on what is not free, and not white.
+    GameObject Lock(GameObject o, bool shown)
     {
         GameObject l = Level.Add("Lock", o.transform, null, typeof(SpriteRenderer));
-        l.SetActive(false);
+        l.GetComponent<SpriteRenderer>().color = new Color(0.2f, 0.2f, 0.2f);
+        l.SetActive(shown);
         return l;
     }
 
@@ -71,7 +73,7 @@ public class MenuTests
         GameObject c = Level.Add(n, null, "Car", typeof(BoxCollider2D), typeof(SpriteRenderer), typeof(UIDragObject), typeof(CarDrag), typeof(TweenScale), typeof(CarColorTranslate));
         Drag(c, false);
         CarDrag d = c.GetComponent<CarDrag>();
-        d.IsFree = free; d.SoundName = n + "_horn"; d.Lock = Lock(c);
+        d.IsFree = free; d.SoundName = n + "_horn"; d.Lock = Lock(c, !free);
         c.GetComponent<TweenScale>().enabled = false;
         c.GetComponent<CarColorTranslate>().id = id;
         return c;
@@ -84,7 +86,7 @@ public class MenuTests
         c.HeadSprite = Level.Add("Head", p.transform, null, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
         c.BodySprite = Level.Add("Body", p.transform, null, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
         p.GetComponent<PlayerFree>().isfree = free;
-        Lock(p);
+        Lock(p, !free);
         p.GetComponent<TweenScale>().enabled = false;
         p.GetComponent<TweenScale>().duration = 0.2f;
         p.transform.position = new Vector3(x, -2, 0);
@@ -299,6 +301,7 @@ public class MenuTests
     [Fact]
     public void J7_StartLocksNonFreeCarsAndDriversUntilBought()
     {
+        Host.LevelLoading += n => Objects();
         PlayerPrefs.SetString("CarName", "Racer");
         Build(true);
         GameObject carLock = car2.transform.Find("Lock").gameObject, robotLock = robot.transform.Find("Lock").gameObject;
@@ -310,7 +313,11 @@ public class MenuTests
         Assert.Equal(0.5f, robot.GetComponent<ClickPlayer>().HeadSprite.color.r);
         Assert.Equal(1f, racer.GetComponent<ClickPlayer>().HeadSprite.color.r);
         Store.Billing.SetPaidForTest(true);
-        ms.Unlock();
+        Data.HasCompleteCar = true;
+        Application.LoadLevel("Start");
+        Host.Frame();
+        carLock = car2.transform.Find("Lock").gameObject;
+        robotLock = robot.transform.Find("Lock").gameObject;
         Assert.False(carLock.activeSelf);
         Assert.Equal(0.4f, R(car2));
         Assert.False(robotLock.activeSelf);
