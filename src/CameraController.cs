@@ -4,9 +4,9 @@ using LitJson;
 
 public enum BackMode
 {
-    normal,
-    left,
-    right,
+	normal,
+	left,
+	right,
 }
 
 /// <summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-public enum SceneType
-{
+public enum SceneType {
     NoRing,
     HasRing,
 }
-
 
 public enum CamreaType {
     normal,

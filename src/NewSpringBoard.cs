@@ -152,7 +152,9 @@ public class NewSpringBoard : MonoBehaviour {
         {
             // Launch only when the body angle is within 4 degrees; a larger angle clears IsDown
             // with no launch.
-            if (Mathf.Abs(Carbody.transform.localEulerAngles.z) <= 4f)
+            float Angle = Carbody.transform.localEulerAngles.z;
+            if (Angle > 180) Angle -= 360;
+            if (Mathf.Abs(Angle) <= 4f)
             {
                 if (WheelBeInSpring(Left,Right) && SpeedLimit) {
 

@@ -3,8 +3,8 @@ using System.Collections;
 
 public enum SpringType
 {
-    NormalSpring,
-    RoomSpring,
+	NormalSpring,
+	RoomSpring,
 }
 
 /// <summary>

@@ -296,6 +296,7 @@ public class PropTests1
 
         Send(bridge, "OnCollisionStay2D", new Collision2D(Wheel));
         foreach (GameObject w in car.wheels) { Rigidbody2D r = w.GetComponent<Rigidbody2D>(); r.fixedAngle = false; r.velocity = new Vector2(0, -5); }
+        Rb.transform.rotation = Quaternion.Euler(0, 0, -2); // a level landing, read as 358 degrees
         Hit(bridge, bottom.GetComponent<Collider2D>());
         Host.Frame();
         All(car.wheels, w => True(w.GetComponent<Rigidbody2D>().fixedAngle));
