@@ -23,7 +23,7 @@ public class AddCarForce : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D other)
     {
         // DigCarOut blocks a second load until the current launch has finished.
-        if (other.collider.tag =="Car"&&DigCarOut)
+        if (other.collider.tag =="Car"&&DigCarOut&&other.collider.GetComponent<CardFigerMove>() != null)
         {
             DigCarOut = false;
             if (other.collider.GetComponent<CardFigerMove>() != null)

@@ -18,12 +18,12 @@ public class AmbulanceAnimationController : MonoBehaviour {
     
     void OnTriggerEnter2D()
     {
-        // Enter sets the flag but Stay clears it on the next step, so only a fresh entry normally
-        // starts a drop.
+        // Enter sets the flag and Exit clears it, so only a fresh entry starts a drop, unless the
+        // car leaves again before the next poll.
         IsDrop = true;
         
     }
-    void OnTriggerStay2D()
+    void OnTriggerExit2D()
     {
         IsDrop = false;
     }

@@ -32,9 +32,8 @@ public class Bridgepieces : MonoBehaviour
         {
             DropBridgePieces.GetComponent<Rigidbody2D>().isKinematic = false;
             float timer = 0;
-            // This loop never exits, so the wait and the destroys after it are only reached when
-            // DropBridgePieces is null at the check.
-            while (true)
+            // Fades until the alpha reaches 0 at 2.55 s; the piece and the plank go 4 s later.
+            while (timer < 2.55f)
             {
                 if (DropBridgePieces != null)
                 {

@@ -95,9 +95,10 @@ public class CarCommentDrag : MonoBehaviour
 
             TargetPos = other.transform.position;
             StopCoroutine("PosBeBack");
-            // Blocks the slide-back that OnDragEnd would otherwise start, so the part stays at the
-            // slot.
+            // Blocks the slide-back that OnDragEnd would otherwise start, and a second snap on the
+            // way, so the part stays at the slot.
             IsCanBeBackPos = false;
+            IsRelease = false;
 
             GetComponent<UIDragObject>().enabled = false;
 
@@ -245,7 +246,7 @@ public class CarCommentDrag : MonoBehaviour
         bool isfire = true;
         while (true)
         {
-            transform.position = Vector3.MoveTowards(transform.position, TargetPos, smooth / 4 * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, TargetPos, smooth / 4f * Time.deltaTime);
             float distance = Vector2.Distance(transform.position, TargetPos);
             // Triggers sparks and sound once, at 0.008. The move ends at the tighter 0.005, so the
             // effect plays just before it stops.

@@ -9,9 +9,10 @@ public class CarDrag : MonoBehaviour
 
     void OnDrag()
     {
-        // The drag component is enabled only for a drag and disabled and detached again on
-        // release.
+        // The drag component is enabled and pointed at the camera only for a drag, and disabled
+        // and detached again on release.
         GetComponent<UIDragObject>().enabled = true;
+        GetComponent<UIDragObject>().target = Camera.main.transform;
 
         CameraController._instance.CameraBackModel = BackMode.normal;
         CameraController._instance.IsDrag = true;

@@ -62,13 +62,15 @@ public class SpringEnter : MonoBehaviour {
 					if(Mathf.Abs (other.GetComponent<Rigidbody2D>().velocity.x)<=MaxSpeed){
 						IsUp=true;
 										SpringJiont.frequency=0.5f;
-										StartCoroutine(IsupBecamen());
+										// Restores left by airborne steps would cut this launch short.
+										StopCoroutine("IsupBecamen");
+										StartCoroutine("IsupBecamen");
 									}
 								}
 							}
 							else{
 								SpringJiont.frequency=3;
-								StartCoroutine(IsupBecamen());
+								StartCoroutine("IsupBecamen");
 							}
 				}
 		

@@ -33,9 +33,9 @@ public class TwoBodyCardAngleController : MonoBehaviour {
 		}
 		if(Angle2 > 15 || Angle2 < -15)
 		{
-			// The rear body turns around the front body's position, using the front body's angle,
-			// but only when its own tilt is over 15°.
-			CarBhBody.transform.RotateAround(transform.position , Vector3.forward , -Angle * Time.fixedDeltaTime * 0.7f);
+			// The rear body turns around the front body's position by its own angle, only when its
+			// own tilt is over 15°.
+			CarBhBody.transform.RotateAround(transform.position , Vector3.forward , -Angle2 * Time.fixedDeltaTime * 0.7f);
 		}
 	}
 }

@@ -174,6 +174,9 @@ public class MenuTests
         Assert.Equal(-21, X, 2);
         Host.Run(0.3f);
         Assert.Equal(-19, X, 3);
+        car.SendMessage("OnDrag", new Vector2(-1, 0));
+        car.SendMessage("OnDrag", new Vector2(-1, 0));
+        Assert.Equal(-18, X, 3);
     }
 
     [Fact]

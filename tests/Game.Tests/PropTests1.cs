@@ -259,6 +259,12 @@ public class PropTests1
         foreach (GameObject w in car.wheels) Send(w, "OnCollisionExit2D", new Collision2D(ground));
         Send(ns, "OnTriggerStay2D", Body);
         Equal(3, normal.frequency);
+        Host.Run(0.5f);
+        Level.Ground(car, ground);
+        Send(ns, "OnTriggerStay2D", Body);
+        Equal(0.5f, normal.frequency);
+        Host.Run(0.6f);
+        Equal(0.5f, normal.frequency);
 
         Speed(8);
         Enter(rs, Body);
@@ -385,6 +391,7 @@ public class PropTests1
             c.CarRigiBody = new Rigidbody2D[1];
         }, two);
         Speed(6);
+        if (two) Hit(c, car.Carboody[1].GetComponent<Collider2D>());
         Hit(c, Body);
         return c;
     }

@@ -156,6 +156,9 @@ public class PropTests2
         Assert.True(sc);
         Host.Run(2);
         Assert.False(sc);
+        spawn.SendMessage("OnBecameVisible");
+        Host.Frame();
+        Assert.Single(Object.FindObjectsOfType<Stars>());
     }
 
     [Fact]
@@ -296,6 +299,9 @@ public class PropTests2
         Assert.True(drops[0] && all);
         At(6.1f);
         Assert.False(drops[0] || drops[2] || all);
+        Assert.True(drop && plank);
+        At(7.6f);
+        Assert.False(drop || plank);
     }
 
     [Fact]

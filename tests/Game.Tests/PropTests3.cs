@@ -126,7 +126,7 @@ public class PropTests3
         rear.localEulerAngles = new Vector3(0, 0, 20);
         tilt(30);
         Assert.Equal(29.58f, t.localEulerAngles.z, 0.01f);
-        Assert.Equal(19.58f, rear.localEulerAngles.z, 0.01f);
+        Assert.Equal(19.72f, rear.localEulerAngles.z, 0.01f);
         Level.Ground(car, Col("Ground"));
         Host.Frame();
         Assert.Equal(29.58f, t.localEulerAngles.z, 0.01f);
@@ -175,6 +175,8 @@ public class PropTests3
         });
         Collider2D ground = Col("Ground");
         c.SendMessage("OnTriggerEnter2D", ground);
+        c.SendMessage("OnTriggerStay2D", ground);
+        Host.Run(0.1f);
         c.SendMessage("OnTriggerExit2D", ground);
         Host.Run(2);
         GameObject patient = GameObject.Find("PatientPrefab(Clone)");
