@@ -19,7 +19,7 @@ public class CarAutoMove : MonoBehaviour {
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.collider2D.name == "CarBody")
+        if (other.GetComponent<Collider2D>().name == "CarBody")
         {
             
             // A playing particle means the finish already fired, so repeated entries are ignored.
@@ -37,7 +37,7 @@ public class CarAutoMove : MonoBehaviour {
 
     void PlayParticle(GameObject go,Collider2D other)
     {
-        if (other.collider2D.name == "CarBody")
+        if (other.GetComponent<Collider2D>().name == "CarBody")
         {
 
             // Each firework trigger plays only when its own effect is idle.

@@ -238,7 +238,7 @@ public class CardFigerMove : MonoBehaviour {
     {
         for (int i = 0; i < wheels.Length; i++)
         {
-            wheels[i].rigidbody2D.fixedAngle = true;
+            wheels[i].GetComponent<Rigidbody2D>().fixedAngle = true;
         }
     }
 
@@ -297,10 +297,10 @@ public class CardFigerMove : MonoBehaviour {
             {
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = false;
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
                     // The sign follows RingForward. A negative torque turns the wheels clockwise,
                     // which drives the car to the right, matching CarRightMove.
-                    wheels[i].rigidbody2D.AddTorque((float)-1 * (velocitySpeed / wheelRadius[i]) * 10);
+                    wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)-1 * (velocitySpeed / wheelRadius[i]) * 10);
                 }
             }
         }
@@ -316,8 +316,8 @@ public class CardFigerMove : MonoBehaviour {
             {
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = false;
-                    wheels[i].rigidbody2D.AddTorque((float)1 * (velocitySpeed / wheelRadius[i]) * 10);
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
+                    wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)1 * (velocitySpeed / wheelRadius[i]) * 10);
                 }
             }
         }
@@ -489,7 +489,7 @@ public class CardFigerMove : MonoBehaviour {
                 // in this state.
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = true;
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = true;
                 }
                 IsControl = false;
                 Right = false;
@@ -498,7 +498,7 @@ public class CardFigerMove : MonoBehaviour {
             case CarMoveState.BarrerState:
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = false;
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
                 }
                
                 IsControl = false;
@@ -528,8 +528,8 @@ public class CardFigerMove : MonoBehaviour {
         {
             for (int i = 0; i < wheels.Length; i++)
             {
-                wheels[i].rigidbody2D.fixedAngle = false;
-                wheels[i].rigidbody2D.AddTorque((float)-speed * (velocitySpeed / (wheelRadius[i])) * 10);
+                wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
+                wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)-speed * (velocitySpeed / (wheelRadius[i])) * 10);
 
             }
 
@@ -551,8 +551,8 @@ public class CardFigerMove : MonoBehaviour {
         {
             for (int i = 0; i < wheels.Length; i++)
             {
-                wheels[i].rigidbody2D.fixedAngle = false;
-                wheels[i].rigidbody2D.AddTorque((float)speed * (velocitySpeed / (wheelRadius[i])) * 10);
+                wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
+                wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)speed * (velocitySpeed / (wheelRadius[i])) * 10);
 
             }
 
@@ -1000,7 +1000,7 @@ public class CardFigerMove : MonoBehaviour {
                 BackFireAnimation.transform.localScale = Vector3.one;
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = false;
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
                 }
                 for (int i = 0; i < CarBodyRigibody.Length; i++)
                 {
@@ -1025,7 +1025,7 @@ public class CardFigerMove : MonoBehaviour {
                 BackFireAnimation.transform.localScale = Vector3.one;
                 for (int i = 0; i < wheels.Length; i++)
                 {
-                    wheels[i].rigidbody2D.fixedAngle = false;
+                    wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
                 }
                 for (int i = 0; i < CarBodyRigibody.Length; i++)
                 {

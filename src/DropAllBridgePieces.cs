@@ -5,7 +5,7 @@ public class DropAllBridgePieces : MonoBehaviour {
 	public GameObject[] DropBridgePiecress;
 
 	void OnTriggerEnter2D (Collider2D other) {
-		if(other.collider2D.tag == "Car")
+		if(other.GetComponent<Collider2D>().tag == "Car")
 		{
 			StartCoroutine(DropBridgePieces());
 		}

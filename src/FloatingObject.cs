@@ -12,7 +12,7 @@ public class FloatingObject : MonoBehaviour
 
     void FixedUpdate()
     {
-        Rigidbody2D body = rigidbody2D;
+        Rigidbody2D body = GetComponent<Rigidbody2D>();
         float depth = WaterLevel - transform.position.y;
         if (body && depth > 0)
         {

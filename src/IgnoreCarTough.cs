@@ -10,11 +10,11 @@ public class IgnoreCarTough : MonoBehaviour
     private Collider2D[] TerrainsColliders;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.collider2D.tag=="Car")
+        if (other.GetComponent<Collider2D>().tag=="Car")
         {
             for (int i = 0; i < ChangeTriggerCollider.Length; i++)
             {
-                ChangeTriggerCollider[i].collider2D.isTrigger = IsIgnoreCollide;
+                ChangeTriggerCollider[i].GetComponent<Collider2D>().isTrigger = IsIgnoreCollide;
             }
             for (int i = 0; i < Terrains.Length; i++)
             {

@@ -164,7 +164,7 @@ public class NewSpringBoard : MonoBehaviour {
                     // SpringOver restores them.
                     Bottom.GetComponent<SpringJoint2D>().frequency = 8;
 
-                    Bottom.collider2D.enabled = false;
+                    Bottom.GetComponent<Collider2D>().enabled = false;
 
                     App.MgrAudio.Play("spring_boing", false, 1f, 1f);
 
@@ -217,7 +217,7 @@ public class NewSpringBoard : MonoBehaviour {
     void SpringOver() {
 
         Bottom.GetComponent<SpringJoint2D>().frequency = 2;
-        Bottom.collider2D.enabled = true;
+        Bottom.GetComponent<Collider2D>().enabled = true;
     }
 
     IEnumerator CarBeSkyControl() {
@@ -259,9 +259,9 @@ public class NewSpringBoard : MonoBehaviour {
         bool IsLimit = false;
         for (int i = 0; i < CardFigerMove._instance.wheels.Length; i++)
         {
-            if (CardFigerMove._instance.wheels[i].rigidbody2D.velocity.y > -4)
+            if (CardFigerMove._instance.wheels[i].GetComponent<Rigidbody2D>().velocity.y > -4)
             {
-                if (CardFigerMove._instance.wheels[i].rigidbody2D.velocity.y < -1)
+                if (CardFigerMove._instance.wheels[i].GetComponent<Rigidbody2D>().velocity.y < -1)
                 {
                     _AddForce = new Vector2(0, YForce-50*Beishu*xishu);
                 }
@@ -270,7 +270,7 @@ public class NewSpringBoard : MonoBehaviour {
                 }
                 
             }
-            else  if(CardFigerMove._instance.wheels[i].rigidbody2D.velocity.y > -6)
+            else  if(CardFigerMove._instance.wheels[i].GetComponent<Rigidbody2D>().velocity.y > -6)
             {
                 _AddForce = new Vector2(0, YForce-100*Beishu*xishu);
             }

@@ -14,11 +14,11 @@ public class xuanzhuanBridgeColliderController : MonoBehaviour
     {
         // On car entry the listed colliders take the IsIgnoreCollide setting and the pivot's
         // rotation returns to zero.
-        if (other.collider2D.tag=="Car")
+        if (other.GetComponent<Collider2D>().tag=="Car")
         {
             for (int i = 0; i < ChangeTriggerCollider.Length; i++)
             {
-                ChangeTriggerCollider[i].collider2D.isTrigger = IsIgnoreCollide;
+                ChangeTriggerCollider[i].GetComponent<Collider2D>().isTrigger = IsIgnoreCollide;
             }
             xuanzhuanCenter.localEulerAngles = Vector3.zero;
         }

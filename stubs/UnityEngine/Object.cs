@@ -93,11 +93,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value, true); }
         public void SendMessage(string methodName, SendMessageOptions options) { Host.Send(this, methodName, null, false); }
 
-        public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
-        public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-
         public static GameObject Find(string name)
         {
             string[] path = name.Trim('/').Split('/');
@@ -128,11 +123,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-
-        public Rigidbody2D rigidbody2D { get { return go.rigidbody2D; } }
-        public Collider2D collider2D { get { return go.collider2D; } }
-        public Renderer renderer { get { return go.renderer; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
     }
 
     public class Behaviour : Component
