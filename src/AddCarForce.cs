@@ -135,7 +135,7 @@ public class AddCarForce : MonoBehaviour {
     }
     void OnTriggerExit2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().name == "CarBody")
+        if (other.name == "CarBody")
         {
             CardMoveControl = other.GetComponent<CardFigerMove>();
             CardMoveControl.enabled = false;
@@ -149,7 +149,7 @@ public class AddCarForce : MonoBehaviour {
                 IsOut = true;
             }
         }
-        if (other.GetComponent<Collider2D>().tag == "Saw")
+        if (other.tag == "Saw")
         {
             other.GetComponent<Collider2D>().isTrigger = false;
         }

@@ -66,7 +66,7 @@ public class Barrer : MonoBehaviour
         Collider2DEvent.Get(RightBarrerLeftCollider).Event_TriggerExit2D += delegate (GameObject go, Collider2D other)
         {
 
-            if (other.GetComponent<Collider2D>().name == ColliderName)
+            if (other.name == ColliderName)
             {
                 StartCoroutine(RightBarrerBeBefore());
             }
@@ -90,7 +90,7 @@ public class Barrer : MonoBehaviour
         };
         Collider2DEvent.Get(LeftBarrerRightCollider).Event_TriggerExit2D += delegate (GameObject go, Collider2D other)
         {
-            if (other.GetComponent<Collider2D>().name == "CarBody")
+            if (other.name == "CarBody")
             {
                 StartCoroutine(LeftBarrerBeBefore());
             }

@@ -9,7 +9,7 @@ public class Bridgepieces : MonoBehaviour
     private bool IsTough;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Wheel" && !IsTough)
+        if (other.tag == "Wheel" && !IsTough)
         {
             // Random sink of 0.02 to 0.08 units so the planks settle unevenly.
             float i = Random.Range(0.02f, 0.08f);

@@ -210,7 +210,7 @@ public class CameraController : MonoBehaviour {
 			GetComponent<BoxCollider2D>().enabled=true;
 			// The camera only glides back when it is at x 0 or more; otherwise it is already in
 			// the list.
-			if((CameraTrs).transform.position.x>=0){
+			if(CameraTrs.position.x>=0){
 				IsChooseCar=false;
 				
 			}
@@ -226,7 +226,7 @@ public class CameraController : MonoBehaviour {
 		CameraGameObject.GetComponent<TweenScale> ().ResetToBeginning ();
 		GetComponent<BoxCollider2D>().enabled=true;
 		BackButton.SetActive(false);
-		if((CameraTrs).transform.position.x>=0){
+		if(CameraTrs.position.x>=0){
 			IsChooseCar=false;
 			
 		}

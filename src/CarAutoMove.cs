@@ -19,7 +19,7 @@ public class CarAutoMove : MonoBehaviour {
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().name == "CarBody")
+        if (other.name == "CarBody")
         {
             
             // A playing particle means the finish already fired, so repeated entries are ignored.
@@ -37,17 +37,17 @@ public class CarAutoMove : MonoBehaviour {
 
     void PlayParticle(GameObject go,Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().name == "CarBody")
+        if (other.name == "CarBody")
         {
 
             // Each firework trigger plays only when its own effect is idle.
-            if (go.gameObject.GetComponentInChildren<ParticleSystem>().isPlaying)
+            if (go.GetComponentInChildren<ParticleSystem>().isPlaying)
             {
                 return;
             }
             int index = Random.Range(0, FireMusicName.Length);
             App.MgrAudio.MultPlay(FireMusicName[index]);
-            go.gameObject.GetComponentInChildren<ParticleSystem>().Play();
+            go.GetComponentInChildren<ParticleSystem>().Play();
         }
     }
 }

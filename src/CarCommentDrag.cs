@@ -188,9 +188,7 @@ public class CarCommentDrag : MonoBehaviour
                         }
                     }
                 }
-                {
-                    App.MgrAudio.MultPlay("factory_press", 1, 1);
-                }
+                App.MgrAudio.MultPlay("factory_press", 1, 1);
                 tweenscal.PlayForward();
             }
             else

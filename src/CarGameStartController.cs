@@ -24,7 +24,7 @@ public class CarGameStartController : MonoBehaviour {
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Car")
+        if (other.tag == "Car")
         {
            if (other.GetComponent<Rigidbody2D>()!=null)
             {

@@ -11,7 +11,7 @@ public class CarRingController : MonoBehaviour
     {
         // Matches by object name, so the car body must be named exactly CarBody and carry
         // CardFigerMove.
-        if (other.GetComponent<Collider2D>().name=="CarBody")
+        if (other.name=="CarBody")
         {
             if (IsGonging)
             {

@@ -14,7 +14,7 @@ public class CarRingControllerRight : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().name == "CarBody")
+        if (other.name == "CarBody")
         {
             if (IsGonging)
             {

@@ -201,7 +201,7 @@ public class CardFigerMove : MonoBehaviour {
             carAudioSource.Stop();
             IskeepSound = true;
             // Starts a second engine loop at full volume. It is never kept or stopped here.
-            AudioSource win_sound = App.MgrAudio.Play(CarMoveMusicName, true, 1, 1);
+            App.MgrAudio.Play(CarMoveMusicName, true, 1, 1);
           
         }
         else
@@ -300,7 +300,7 @@ public class CardFigerMove : MonoBehaviour {
                     wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
                     // The sign follows RingForward. A negative torque turns the wheels clockwise,
                     // which drives the car to the right, matching CarRightMove.
-                    wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)-1 * (velocitySpeed / wheelRadius[i]) * 10);
+                    wheels[i].GetComponent<Rigidbody2D>().AddTorque(-1 * (velocitySpeed / wheelRadius[i]) * 10);
                 }
             }
         }
@@ -317,7 +317,7 @@ public class CardFigerMove : MonoBehaviour {
                 for (int i = 0; i < wheels.Length; i++)
                 {
                     wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
-                    wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)1 * (velocitySpeed / wheelRadius[i]) * 10);
+                    wheels[i].GetComponent<Rigidbody2D>().AddTorque(1 * (velocitySpeed / wheelRadius[i]) * 10);
                 }
             }
         }
@@ -529,7 +529,7 @@ public class CardFigerMove : MonoBehaviour {
             for (int i = 0; i < wheels.Length; i++)
             {
                 wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
-                wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)-speed * (velocitySpeed / (wheelRadius[i])) * 10);
+                wheels[i].GetComponent<Rigidbody2D>().AddTorque(-speed * (velocitySpeed / (wheelRadius[i])) * 10);
 
             }
 
@@ -552,7 +552,7 @@ public class CardFigerMove : MonoBehaviour {
             for (int i = 0; i < wheels.Length; i++)
             {
                 wheels[i].GetComponent<Rigidbody2D>().fixedAngle = false;
-                wheels[i].GetComponent<Rigidbody2D>().AddTorque((float)speed * (velocitySpeed / (wheelRadius[i])) * 10);
+                wheels[i].GetComponent<Rigidbody2D>().AddTorque(speed * (velocitySpeed / (wheelRadius[i])) * 10);
 
             }
 
@@ -1103,14 +1103,12 @@ public class CardFigerMove : MonoBehaviour {
                 {
                     
 
-                    Vector2 velocity = CarBodyRigibody[i].velocity;
-                    CarBodyRigibody[i].velocity = new Vector2(maxSpeed, velocity.y);
+                    CarBodyRigibody[i].velocity = new Vector2(maxSpeed, CarBodyRigibody[i].velocity.y);
                 }
                 else if (CarBodyRigibody[i].velocity.x <= -maxSpeed)
                 {
                     
-                    Vector2 velocity1 = CarBodyRigibody[i].velocity;
-                    CarBodyRigibody[i].velocity = new Vector2(-maxSpeed, velocity1.y);
+                    CarBodyRigibody[i].velocity = new Vector2(-maxSpeed, CarBodyRigibody[i].velocity.y);
                 }
             
         }
@@ -1139,10 +1137,7 @@ public class CardFigerMove : MonoBehaviour {
     float CarPosToScreenPos()
     {
         // Screen-space x in pixels, compared directly with the finger position.
-        Vector3 focpos = Camera.main.WorldToScreenPoint(this.transform.position);
-        float screenpos = focpos.x;
-
-        return screenpos;
+        return Camera.main.WorldToScreenPoint(this.transform.position).x;
     }
     //小车y方向速度低于-15时限制为-12
     void YSpeedLimit()

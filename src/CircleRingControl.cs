@@ -11,7 +11,7 @@ public class CircleRingControl : MonoBehaviour
     JointAngleLimits2D Limits;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().name=="CarBody")
+        if (other.name=="CarBody")
         {
             Limits = CircleJoint2D.limits;
             if (IsOpen)

@@ -140,9 +140,7 @@ public class ClickPlayer : MonoBehaviour
                 // car.
                 if (Dltime >=0.94f)
                 {
-                    {
-                        SpriteBeLow();
-                    }
+                    SpriteBeLow();
                 }
                 GrivaltySpeed.y = _GrivatyScal * Dltime;
                 transform.Translate(Orlspeed * Time.fixedDeltaTime, Space.World);

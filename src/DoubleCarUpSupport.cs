@@ -13,7 +13,7 @@ public class DoubleCarUpSupport : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.GetComponent<Collider2D>().tag == "Ground")
+		if(other.tag == "Ground")
 		{
 			UpSupportRender.sortingOrder = 16;
 		}

@@ -5,7 +5,7 @@ public class DropAllBridgePieces : MonoBehaviour {
 	public GameObject[] DropBridgePiecress;
 
 	void OnTriggerEnter2D (Collider2D other) {
-		if(other.GetComponent<Collider2D>().tag == "Car")
+		if(other.tag == "Car")
 		{
 			StartCoroutine(DropBridgePieces());
 		}

@@ -10,11 +10,11 @@ public class GravityControl : MonoBehaviour
         if (IsUseGravity)
         {
             // Applies to every entering collider, so each needs a rigidbody or this throws.
-            other.GetComponent<Collider2D>().GetComponent<Rigidbody2D>().gravityScale = 1;
+            other.GetComponent<Rigidbody2D>().gravityScale = 1;
         }
         else if (!IsUseGravity)
         {
-            other.GetComponent<Collider2D>().GetComponent<Rigidbody2D>().gravityScale = -1;
+            other.GetComponent<Rigidbody2D>().gravityScale = -1;
         }
     }
 }

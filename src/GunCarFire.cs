@@ -15,7 +15,7 @@ public class GunCarFire : MonoBehaviour {
 		Right = GameObject.Find("ESCAnmationRight").transform;
 		// The first shot comes after 5 to 9 seconds and repeats every 10 to 15 seconds. The int
 		// Range excludes its upper bound, and the interval is drawn only once.
-		InvokeRepeating("FireBullet" ,  (float)UnityEngine.Random.Range(5 , 10) , (float)UnityEngine.Random.Range(10 , 16));
+		InvokeRepeating("FireBullet" ,  Random.Range(5 , 10) , Random.Range(10 , 16));
 	}
 	void FireBullet()
 	{

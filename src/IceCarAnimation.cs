@@ -26,7 +26,7 @@ public class IceCarAnimation : MonoBehaviour {
 					yield return new WaitForSeconds(0.5f);
 					if(!CardFigerMove._instance.IsRing)
 					{
-						GameObject icecream = (GameObject)Instantiate(IceCreamPrefab , IceCreamTrS.position , IceCreamTrS.rotation);
+						Instantiate(IceCreamPrefab , IceCreamTrS.position , IceCreamTrS.rotation);
 						// The flag is cleared only when an ice cream is spawned, so one trigger
 						// exit gives at most one drop.
 						DropIceCream = false;

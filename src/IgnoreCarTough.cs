@@ -10,7 +10,7 @@ public class IgnoreCarTough : MonoBehaviour
     private Collider2D[] TerrainsColliders;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag=="Car")
+        if (other.tag=="Car")
         {
             for (int i = 0; i < ChangeTriggerCollider.Length; i++)
             {

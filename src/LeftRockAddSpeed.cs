@@ -9,7 +9,7 @@ public class LeftRockAddSpeed : MonoBehaviour
     private TwoBodyCardAngleController two;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag=="Car")
+        if (other.tag=="Car")
         {
             CardFigerMove._instance.NowCardSate = CarState.AddLeftRingSpeed;
             App.MgrAudio.MultPlay("car_accelerate");

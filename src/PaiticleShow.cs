@@ -7,7 +7,7 @@ public class PaiticleShow : MonoBehaviour {
 	void Start () {
 		_Smoke = GetComponent<ParticleSystem>();
 		// The sorting order is taken from the inspector field once at start.
-		GetComponent<ParticleSystem>().GetComponent<Renderer>().sortingOrder = sortingOrder;
+		GetComponent<Renderer>().sortingOrder = sortingOrder;
 	}
 
 	void PartialListener()

@@ -11,7 +11,7 @@ public class PatientCar : MonoBehaviour {
 	void Start () {
 		// Lives for 5 seconds. It is unparented so it keeps moving left at Speed after leaving its
 		// spawner.
-		UnityEngine.Object.Destroy(this.gameObject , 5);
+		Destroy(this.gameObject , 5);
 		OnCarBorth();
 	}
 	void OnCarBorth()

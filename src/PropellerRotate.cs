@@ -19,7 +19,7 @@ public class PropellerRotate : MonoBehaviour {
 			ShipCarPoly.isTrigger = true;
 		}
 		//车子增速时，桨叶转速增加
-		if((int)CardFigerMove._instance.NOwCarMoveState == 0)
+		if(CardFigerMove._instance.NOwCarMoveState == CarMoveState.RightMove)
 		{
 			Smooth = 2000;
 		}

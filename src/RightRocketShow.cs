@@ -7,7 +7,7 @@ public class RightRocketShow : MonoBehaviour
     public GameObject RightRocket;
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag=="Car")
+        if (other.tag=="Car")
         {
             RightRocket.SetActive(true);
         }

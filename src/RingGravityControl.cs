@@ -8,7 +8,7 @@ public class RingGravityControl : MonoBehaviour
     public bool IsGonging=true;
 	private void OnTriggerEnter2D(Collider2D other)
 	{
-        if (other.GetComponent<Collider2D>().name == "CarBody")
+        if (other.name == "CarBody")
         {
            if (IsGonging)
             {

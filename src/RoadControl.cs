@@ -9,7 +9,7 @@ public class RoadControl : MonoBehaviour
     {
         // Matching is by object name, so only a collider named exactly "CarBody" switches the
         // handrail.
-        if (other.GetComponent<Collider2D>().name =="CarBody")
+        if (other.name =="CarBody")
         {
             // Sets rotation lock from IsFixed, so one trigger can lock and another can free the
             // same handrail.

@@ -10,7 +10,7 @@ public class RockAddSpeed : MonoBehaviour
 	{
         // Both checks are needed: the tag alone also matches car parts that carry no
         // CardFigerMove.
-        if (other.GetComponent<Collider2D>().tag == "Car"&&other.GetComponent<CardFigerMove>()!=null)
+        if (other.tag == "Car"&&other.GetComponent<CardFigerMove>()!=null)
         {
             CardFigerMove._instance.NowCardSate = CarState.AddRightRingSpeed;
             App.MgrAudio.MultPlay("car_accelerate");

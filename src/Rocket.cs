@@ -18,7 +18,7 @@ public class Rocket : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag=="Car"|| other.GetComponent<Collider2D>().tag == "Wheel")
+        if (other.tag=="Car"|| other.tag == "Wheel")
         {
             if (other.GetComponent<Rigidbody2D>() != null)
             {

@@ -29,9 +29,9 @@ public class SingleAddSpeed : MonoBehaviour
     }
     void AddForce(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Wheel")
+        if (other.tag == "Wheel")
         {
-            Vector2 RightForce = other.GetComponent<Collider2D>().transform.parent.GetComponent<Rigidbody2D>().velocity;
+            Vector2 RightForce = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
             // Zero horizontal speed counts as moving right, so a stopped car is pushed right.
             if (RightForce.x >= 0)
             {

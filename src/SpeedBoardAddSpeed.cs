@@ -4,9 +4,9 @@ public class SpeedBoardAddSpeed : MonoBehaviour {
 	public 	float		AddSppd = 3;
 	void OnTriggerEnter2D(Collider2D other)
 	{
-		if(other.GetComponent<Collider2D>().tag == "Wheel")
+		if(other.tag == "Wheel")
 		{
-			Vector2 MyRID = other.GetComponent<Collider2D>().transform.parent.GetComponent<Rigidbody2D>().velocity;
+			Vector2 MyRID = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
 			// Adds AddSppd in the wheel's direction of travel and copies that wheel body's
 			// velocity onto every car body. An x-speed of 4 becomes 7.
 			if(MyRID.x >= 0)

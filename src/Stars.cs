@@ -17,7 +17,7 @@ public class Stars : MonoBehaviour
     }
     void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag=="StartCollider")
+        if (other.tag=="StartCollider")
         {
             // First star only reveals the counter sprite; later stars extend its display time by
             // 0.1 s each.

@@ -5,10 +5,10 @@ public class XieBianqiaoAudio : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D other){
 		// Sounds only play while the bridge is visible, so off-screen collisions stay silent.
 		if (Isplay) {
-						if (other.GetComponent<Collider2D>().tag == "Car" 
-					|| other.GetComponent<Collider2D>().tag == "Saw"
-					|| other.GetComponent<Collider2D>().tag == "Tool"
-					|| other.GetComponent<Collider2D>().tag == "C1") {
+						if (other.tag == "Car" 
+					|| other.tag == "Saw"
+					|| other.tag == "Tool"
+					|| other.tag == "C1") {
 								App.MgrAudio.Play ("cartoon_hit");
 						}
 						// Everything except the start collider triggers the rotate sound,

@@ -51,12 +51,12 @@ public class addSpeedBoard : MonoBehaviour
     }
     void AddForce(Collider2D other)
     {
-        if (other.GetComponent<Collider2D>().tag == "Wheel")
+        if (other.tag == "Wheel")
         {
             App.MgrAudio.Play("cartoon_auto1", false);
             // Speed is read from the wheel's parent body and written to every car body, so all
             // bodies leave with the same velocity.
-            Vector2 RightForce = other.GetComponent<Collider2D>().transform.parent.GetComponent<Rigidbody2D>().velocity;
+            Vector2 RightForce = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
             // Adds to the magnitude in the direction of travel: 5 becomes 8 and -5 becomes -8 with
             // AddSppd 3; vertical speed is kept.
             if (RightForce.x >= 0)

@@ -39,7 +39,7 @@ public class shaftController : MonoBehaviour {
 					GameObject shaft = (GameObject)Instantiate(ShaftPrefabs , Shafts[i].transform.position , Shafts[i].transform.rotation);
 					ShaftsList.Add(shaft);
 					shaft.transform.parent = Shafts[i].transform;
-					shaft.gameObject.transform.localScale = Vector3.one;
+					shaft.transform.localScale = Vector3.one;
 					shaft.GetComponent<Shaft>().IsBecomeKind = true;
 				}
 			}

@@ -14,7 +14,7 @@ public class xuanzhuanBridgeColliderController : MonoBehaviour
     {
         // On car entry the listed colliders take the IsIgnoreCollide setting and the pivot's
         // rotation returns to zero.
-        if (other.GetComponent<Collider2D>().tag=="Car")
+        if (other.tag=="Car")
         {
             for (int i = 0; i < ChangeTriggerCollider.Length; i++)
             {
