@@ -12,10 +12,10 @@ public class Bridgepieces : MonoBehaviour
         if (other.tag == "Wheel" && !IsTough)
         {
             // Random sink of 0.02 to 0.08 units so the planks settle unevenly.
-            float i = Random.Range(0.02f, 0.08f);
+            float sink = Random.Range(0.02f, 0.08f);
             if (DropBridgePieces != null)
             {
-                DropBridgePieces.transform.position -= new Vector3(0, i, 0);
+                DropBridgePieces.transform.position -= new Vector3(0, sink, 0);
                 App.MgrAudio.MultPlay("rock_crack");
             }
             StartCoroutine(BridgepiecesDrop());

@@ -50,12 +50,12 @@ public class CarColorTranslate : MonoBehaviour {
 
 
 	public void OnTweenFinished(){
-		string[] name = new string[3]{"fireworks_1"
+		string[] fireMusicNames = new string[3]{"fireworks_1"
 			,"fireworks_2"
 			,"fireworks_3"};
 		// Int Random.Range excludes the maximum, so the index is 0..2.
 		int index=Random.Range(0,3);
-		App.MgrAudio.Play (name [index]);
+		App.MgrAudio.Play (fireMusicNames [index]);
 		// Id 1 uses its own particle prefab; each effect is destroyed after 2 s.
 		if (id == 1) {
 				App.MgrPrefab.Create ("CarCompleteParCold", transform.position, (go) => {

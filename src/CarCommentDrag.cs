@@ -28,13 +28,13 @@ public class CarCommentDrag : MonoBehaviour
     /// Shared by all parts and reset to 1 in every Awake. It counts snapped parts, so tPointColse
     /// runs at most ShowPoints.Length times.
     /// </summary>
-    public static int i = 1;
+    public static int SnapCount = 1;
     /*
    / Use this for initialization
    */
     public void Awake()
     {
-        i = 1;
+        SnapCount = 1;
         // The prefab's sorting order, restored once the part settles, because dragging raises it
         // to 100.
         RenderIndex = GetComponent<SpriteRenderer>().sortingOrder;
@@ -264,10 +264,10 @@ public class CarCommentDrag : MonoBehaviour
             }
             if (distance < 0.005f)
             {
-                if (i <= ShowSplicePoint._instance.ShowPoints.Length)
+                if (SnapCount <= ShowSplicePoint._instance.ShowPoints.Length)
                 {
                     ShowSplicePoint._instance.tPointColse(po);
-                    i++;
+                    SnapCount++;
                 }
                 break;
             }

@@ -671,20 +671,20 @@ public class CardFigerMove : MonoBehaviour {
 
     }
     //手指按下
-    private void OnFingerDown(FingerEvent figerEvent)
+    private void OnFingerDown(FingerEvent fingerEvent)
     {
         // While control is lost, no finger input is handled at all.
         if (NOwCarMoveState == CarMoveState.LoseControl) return;
         // Taps are ignored during loops, auto move and braking.
         if (IsRing == false && NowCardSate != CarState.AutoMove && NOwCarMoveState != CarMoveState.DrafCar)
         {
-            GameObject goo = UICamera.currentObject;
+            GameObject currentObject = UICamera.currentObject;
             // Presses on the Home button are not steering input.
-            if(goo.name=="Home")
+            if(currentObject.name=="Home")
             {
                 return;
             }
-            if (goo.tag == "ToughCollider")
+            if (currentObject.tag == "ToughCollider")
             {
                 //如果车身的旋转大于0.6或者小于-0.6
 
@@ -732,7 +732,7 @@ public class CardFigerMove : MonoBehaviour {
                     goalpos = Screen.width * 0.5f;
                 }
                 //手指按下位置在屏幕的左边
-                if (figerEvent.Position.x < goalpos)
+                if (fingerEvent.Position.x < goalpos)
                 {
                     watermovestate = WaterMoveState.LeftMove;
                    
@@ -764,7 +764,7 @@ public class CardFigerMove : MonoBehaviour {
 
                 }
                 //手指按下位置在屏幕的右边
-                if (figerEvent.Position.x > goalpos)
+                if (fingerEvent.Position.x > goalpos)
                 {
                     watermovestate = WaterMoveState.RightMove;
                     IsControl = true;

@@ -34,18 +34,18 @@ public class DropStoneSpwan : MonoBehaviour {
     IEnumerator SpwanStone()
     {
         Beshow = true;
-        GameObject go = Instantiate(DropStone1Prefab, Stone1Pos.position, Quaternion.identity) as GameObject;
-        GameObject gg = Instantiate(DropStone2Prefab, Stone2Pos.position, Quaternion.identity) as GameObject;
-        GameObject gh = Instantiate(DropStone3Prefab, Stone3Pos.position, Quaternion.identity) as GameObject;
+        GameObject stone1 = Instantiate(DropStone1Prefab, Stone1Pos.position, Quaternion.identity) as GameObject;
+        GameObject stone2 = Instantiate(DropStone2Prefab, Stone2Pos.position, Quaternion.identity) as GameObject;
+        GameObject stone3 = Instantiate(DropStone3Prefab, Stone3Pos.position, Quaternion.identity) as GameObject;
         yield return new WaitForSeconds(1f);
-        go.GetComponent<DropStone>().UseGrity();
-        go.GetComponent<DropStone>().SuiLie();
+        stone1.GetComponent<DropStone>().UseGrity();
+        stone1.GetComponent<DropStone>().SuiLie();
         yield return new WaitForSeconds(1f);
-        gg.GetComponent<DropStone>().UseGrity();
-        gg.GetComponent<DropStone>().SuiLie();
+        stone2.GetComponent<DropStone>().UseGrity();
+        stone2.GetComponent<DropStone>().SuiLie();
         yield return new WaitForSeconds(1f);
-        gh.GetComponent<DropStone>().UseGrity();
-        gh.GetComponent<DropStone>().SuiLie();
+        stone3.GetComponent<DropStone>().UseGrity();
+        stone3.GetComponent<DropStone>().SuiLie();
         yield return new WaitForSeconds(1f);
         // Cleared only after the last rock has had a second to fall, so re-entering view can spawn
         // again.

@@ -23,9 +23,9 @@ public class MS_Start : MgrScene {
 				for (int i=0; i<Players.Length; i++) {
 						if(!Players[i].GetComponent<PlayerFree>().isfree){
 						Players[i].transform.FindChild("Lock").gameObject.SetActive (true);
-						SpriteRenderer[] SpriteRenderer=Players[i].GetComponentsInChildren<SpriteRenderer>();
-						for(int j=0;j<SpriteRenderer.Length;j++){
-							SpriteRenderer[j].color=new Color(0.5f,0.5f,0.5f);
+						SpriteRenderer[] renderers=Players[i].GetComponentsInChildren<SpriteRenderer>();
+						for(int j=0;j<renderers.Length;j++){
+							renderers[j].color=new Color(0.5f,0.5f,0.5f);
 						}
 						Players[i].transform.FindChild("Lock").gameObject.SetActive (true);
 						Players[i].transform.FindChild("Lock").GetComponent<SpriteRenderer>().color=new Color(1,1,1);
@@ -58,9 +58,9 @@ public class MS_Start : MgrScene {
 				for (int i=0; i<Players.Length; i++) {
 						if(!Players[i].GetComponent<PlayerFree>().isfree){
 						Players[i].transform.FindChild("Lock").gameObject.SetActive (false);
-						SpriteRenderer[] SpriteRenderer=Players[i].GetComponentsInChildren<SpriteRenderer>();
-						for(int j=0;j<SpriteRenderer.Length;j++){
-							SpriteRenderer[j].color=new Color(1,1,1);
+						SpriteRenderer[] renderers=Players[i].GetComponentsInChildren<SpriteRenderer>();
+						for(int j=0;j<renderers.Length;j++){
+							renderers[j].color=new Color(1,1,1);
 						}
 		        }	
 				}
@@ -68,9 +68,9 @@ public class MS_Start : MgrScene {
 				foreach (GameObject go in ShowCars) {
 						if(!go.GetComponent<PlayerFree>().isfree){
 								go.transform.FindChild("Lock").gameObject.SetActive (false);
-								SpriteRenderer[] SpriteRenderer=go.GetComponentsInChildren<SpriteRenderer>();
-								for(int j=0;j<SpriteRenderer.Length;j++){
-										SpriteRenderer[j].color=new Color(1,1,1);
+								SpriteRenderer[] renderers=go.GetComponentsInChildren<SpriteRenderer>();
+								for(int j=0;j<renderers.Length;j++){
+										renderers[j].color=new Color(1,1,1);
 								}
 						}	
 				}

@@ -6,12 +6,12 @@ using UnityEngine;
 public class RoadBlock : MonoBehaviour
 {
     public int OwnLayer;
-    private int i;
+    private int hitCount;
     public float XOffset = 8.0f;
     public int XMove = 1;
     void Start()
     {
-        i = 0;
+        hitCount = 0;
         // Collision with layers 8, 20 and 14 is switched back on here because the ignore setting
         // is global to the physics world and may still be set from an earlier block.
         Physics2D.IgnoreLayerCollision(8, OwnLayer, false);
@@ -44,10 +44,10 @@ public class RoadBlock : MonoBehaviour
                 }
             }
             App.MgrAudio.MultPlay("car_falldown_hit");
-            i++;
+            hitCount++;
             // Two hits, e.g. wheel then body, are enough; the ignore applies to every object on
             // OwnLayer, not just this one.
-            if (i >= 2)
+            if (hitCount >= 2)
             {
                 Physics2D.IgnoreLayerCollision(8, OwnLayer, true);
                 Physics2D.IgnoreLayerCollision(20, OwnLayer, true);

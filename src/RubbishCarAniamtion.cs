@@ -47,9 +47,9 @@ public class RubbishCarAniamtion : MonoBehaviour {
 		if(!CardFigerMove._instance.IsRing && CardFigerMove._instance.enabled)
 		{
 			GameObject Rubbish = (GameObject)Instantiate(RubbishPrefab , RubbishBorthPos.position , RubbishBorthPos.rotation);
-			Rigidbody2D RubResigaibody = Rubbish.AddComponent<Rigidbody2D>();
+			Rigidbody2D RubbishRigibody = Rubbish.AddComponent<Rigidbody2D>();
 			// The Rigidbody2D is added at spawn and the rubbish is thrown left at 8.
-			RubResigaibody.velocity = new Vector2(-8 , 0);
+			RubbishRigibody.velocity = new Vector2(-8 , 0);
 		}
 	
 	}

@@ -20,7 +20,7 @@ public class ShowSplicePoint : MonoBehaviour
 
     public Dictionary<GameObject, GameObject> PointTipDic = new Dictionary<GameObject, GameObject>();
     public int count;
-    private int i;
+    private int tipIndex;
     private float timer;
     private float Starttime;
     public GameObject ShowPointGameObject;
@@ -157,23 +157,23 @@ public class ShowSplicePoint : MonoBehaviour
             return;
         }
         timer += Time.deltaTime;
-        PointTips[i].GetComponent<TweenColor>().enabled = true;
-        if (!PointTips[i].activeSelf)
+        PointTips[tipIndex].GetComponent<TweenColor>().enabled = true;
+        if (!PointTips[tipIndex].activeSelf)
         {
-            i++;
-            if (i >= PointTips.Length)
+            tipIndex++;
+            if (tipIndex >= PointTips.Length)
             {
-                i = 0;
+                tipIndex = 0;
             }
         }
         if (timer >= 2)
         {
             timer = 0;
-            PointTips[i].GetComponent<TweenColor>().enabled = false;
-            i++;
-            if (i >= PointTips.Length)
+            PointTips[tipIndex].GetComponent<TweenColor>().enabled = false;
+            tipIndex++;
+            if (tipIndex >= PointTips.Length)
             {
-                i = 0;
+                tipIndex = 0;
             }
         }
 

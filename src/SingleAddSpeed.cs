@@ -31,20 +31,20 @@ public class SingleAddSpeed : MonoBehaviour
     {
         if (other.tag == "Wheel")
         {
-            Vector2 RightForce = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
+            Vector2 velocity = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
             // Zero horizontal speed counts as moving right, so a stopped car is pushed right.
-            if (RightForce.x >= 0)
+            if (velocity.x >= 0)
             {
                 for (int i = 0; i < CardFigerMove._instance.Carboody.Length; i++)
                 {
-                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(RightForce.x + AddSppd, RightForce.y);
+                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(velocity.x + AddSppd, velocity.y);
                 }
             }
             else
             {
                 for (int i = 0; i < CardFigerMove._instance.Carboody.Length; i++)
                 {
-                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(RightForce.x - AddSppd, RightForce.y);
+                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(velocity.x - AddSppd, velocity.y);
                 }
             }
         }

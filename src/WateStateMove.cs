@@ -49,11 +49,11 @@ public class WateStateMove : MonoBehaviour {
 							CardFigerMove._instance.NOwCarMoveState=CarMoveState.RightMove;
 							
 
-								// AngelSumelate gives the tilt in -180..180; at 20 degrees or
+								// CarBodyAngle gives the tilt in -180..180; at 20 degrees or
 								// less, while moving with the current, torque grows with speed:
 								// under 2 gives 50, under 4 gives 100, else 150 when ForceNumber
 								// is 150.
-								if(AngelSumelate ()<=20){
+								if(CarBodyAngle ()<=20){
 									if (CarBody.velocity.x >= 0) {
 											// The angle controller is turned off while the current
 											// applies torque, so the two do not fight.
@@ -91,7 +91,7 @@ public class WateStateMove : MonoBehaviour {
 							CardFigerMove._instance.NOwCarMoveState=CarMoveState.LeftMove;
 							// Mirror of the right-moving case for tilts between -20 and 0 degrees;
 							// a positive tilt gets the full opposing torque.
-							if (AngelSumelate () >= -20 && AngelSumelate () <= 0) {
+							if (CarBodyAngle () >= -20 && CarBodyAngle () <= 0) {
 								if (CarBody.velocity.x <= 0) {
 										CardFigerMove._instance.gameObject.GetComponent<SingleaBodyCarAngleController> ().enabled = false;
 										if (CarBody.velocity.x > -2) {
@@ -107,7 +107,7 @@ public class WateStateMove : MonoBehaviour {
 										CardFigerMove._instance.gameObject.GetComponent<SingleaBodyCarAngleController> ().enabled = true;
 										CarBody.AddTorque (ForceNumber / 3);
 									}
-								}else if (AngelSumelate () > 0) {
+								}else if (CarBodyAngle () > 0) {
 									CarBody.AddTorque (-ForceNumber);
 									
 								} else {
@@ -128,14 +128,14 @@ public class WateStateMove : MonoBehaviour {
 		// Leaving the water always turns the angle controller back on, whatever collider exits.
 		CardFigerMove._instance.gameObject.GetComponent<SingleaBodyCarAngleController> ().enabled = true;
 	}
-	float AngelSumelate(){
-		float SunAngel = CarBody.transform.localEulerAngles.z;
+	float CarBodyAngle(){
+		float Angle = CarBody.transform.localEulerAngles.z;
 				// Euler z is 0..360; values above 180 are mapped to negative, e.g. 350 becomes
 				// -10.
-				if (SunAngel > 180) {
-						SunAngel-= 360;
+				if (Angle > 180) {
+						Angle-= 360;
 				}
-		return SunAngel;
+		return Angle;
 		}
 		
 		void TwoBodyCarWaterMove(){

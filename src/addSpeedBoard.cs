@@ -56,21 +56,21 @@ public class addSpeedBoard : MonoBehaviour
             App.MgrAudio.Play("cartoon_auto1", false);
             // Speed is read from the wheel's parent body and written to every car body, so all
             // bodies leave with the same velocity.
-            Vector2 RightForce = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
+            Vector2 velocity = other.transform.parent.GetComponent<Rigidbody2D>().velocity;
             // Adds to the magnitude in the direction of travel: 5 becomes 8 and -5 becomes -8 with
             // AddSppd 3; vertical speed is kept.
-            if (RightForce.x >= 0)
+            if (velocity.x >= 0)
             {
                 for (int i = 0; i < CardFigerMove._instance.Carboody.Length; i++)
                 {
-                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(RightForce.x + AddSppd, RightForce.y);
+                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(velocity.x + AddSppd, velocity.y);
                 }
             }
             else
             {
                 for (int i = 0; i < CardFigerMove._instance.Carboody.Length; i++)
                 {
-                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(RightForce.x-AddSppd, RightForce.y);
+                    CardFigerMove._instance.Carboody[i].GetComponent<Rigidbody2D>().velocity = new Vector2(velocity.x-AddSppd, velocity.y);
                 }
             }
         }

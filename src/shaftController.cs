@@ -19,9 +19,9 @@ public class shaftController : MonoBehaviour {
 	}
 
 	void Update () {
-		DropStone();
+		DropShaft();
 	}
-	void DropStone()
+	void DropShaft()
 	{
 		if(!App.MgrData.IsAnimation)return;
 		timer += Time.deltaTime;
