@@ -55,7 +55,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J8_PartMovesAfterConveyorAndGlidesIntoItsSlot()
+    public void PartMovesAfterConveyorAndGlidesIntoItsSlot()
     {
         GameObject part = null, shade = null;
         Assemble(2, () =>
@@ -92,7 +92,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J8_PartReleasedAwayFromItsSlotSlidesBack()
+    public void PartReleasedAwayFromItsSlotSlidesBack()
     {
         GameObject part = null;
         Assemble(2, () => part = Part(typeof(CarCommentDrag), false));
@@ -112,7 +112,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J9_FinishedCarFlashesLowersDrivesOffAndLoadsStart()
+    public void FinishedCarFlashesLowersDrivesOffAndLoadsStart()
     {
         PlayerPrefs.SetString("CarName", "FireCar");
         App.MgrData.id = 3;
@@ -153,7 +153,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J10_AssemblyAsksForThePurchaseOnlyFromCarFive()
+    public void AssemblyAsksForThePurchaseOnlyFromCarFive()
     {
         foreach (int id in new[] { 4, 5 })
         {
@@ -197,7 +197,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J7_SelectGreysLockedLevelTilesUntilBought()
+    public void SelectGreysLockedLevelTilesUntilBought()
     {
         Select();
         Color grey = new Color(0.5f, 0.5f, 0.5f);
@@ -219,7 +219,7 @@ public class AssemblyTests
     }
 
     [Fact]
-    public void J11_LevelListDragsSpringsBackAndATileLoadsItsLevel()
+    public void LevelListDragsSpringsBackAndATileLoadsItsLevel()
     {
         PlayerPrefs.SetString("CarName", "FireCar");
         Select();

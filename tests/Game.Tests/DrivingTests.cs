@@ -32,7 +32,7 @@ public class DrivingTests
     void Hit(string msg, object arg, params GameObject[] to) { foreach (GameObject g in to) g.SendMessage(msg, arg); }
 
     [Fact]
-    public void J12_LevelStartPlacesCarDressesDriverAndCamerasFollow()
+    public void LevelStartPlacesCarDressesDriverAndCamerasFollow()
     {
         PlayerPrefs.SetString("CarName", "Racer");
         PlayerPrefs.SetString("PlayerName", "Ninja");
@@ -96,7 +96,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J12_Scene2KeepsFloatingPartsAndDriverDefaultsToRacerman()
+    public void Scene2KeepsFloatingPartsAndDriverDefaultsToRacerman()
     {
         Begin(2);
         Assert.Equal(2, car.GetComponentsInChildren<FloatingObject>().Length);
@@ -104,7 +104,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J13_RightDrivesCoastsToIdelThenLeftTurnsWheelsBack()
+    public void RightDrivesCoastsToIdelThenLeftTurnsWheelsBack()
     {
         Begin();
         AudioSource engine = Src("engine_loop");
@@ -135,7 +135,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J13_BothHalvesBrakeWithSoundAndSmokeThenLockWheels()
+    public void BothHalvesBrakeWithSoundAndSmokeThenLockWheels()
     {
         Begin();
         Press(0, 960);
@@ -152,7 +152,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J13_TapHopsOnlyAfter1_5sRightsTippedCarIgnoresHome()
+    public void TapHopsOnlyAfter1_5sRightsTippedCarIgnoresHome()
     {
         Begin();
         UICamera.currentObject = Level.Add("Home", null, null);
@@ -182,7 +182,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J13_SpeedCapsAndLandingHitOnlyAfterLeavingGroundZone()
+    public void SpeedCapsAndLandingHitOnlyAfterLeavingGroundZone()
     {
         Begin();
         Rigidbody2D b = car.CarBodyRigibody[0];
@@ -207,7 +207,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J14_TrialLevelLosesControlAfter3sAndIgnoresFingers()
+    public void TrialLevelLosesControlAfter3sAndIgnoresFingers()
     {
         Begin(free: false);
         Press(0, 960);
@@ -224,7 +224,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J14_FreeOrBoughtLevelKeepsControl()
+    public void FreeOrBoughtLevelKeepsControl()
     {
         foreach (bool free in new[] { true, false })
         {
@@ -239,7 +239,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J15_FinishBrakesStopsCheersFlagsAndLoadsStart()
+    public void FinishBrakesStopsCheersFlagsAndLoadsStart()
     {
         Begin();
         Press(0, 960);
@@ -264,7 +264,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J15_HomeButtonLoadsTitle()
+    public void HomeButtonLoadsTitle()
     {
         PlayerPrefs.SetString("NowScene", "Level1");
         Level.Drive("Level1", 1, true).OnLoadHomeScene();
@@ -275,7 +275,7 @@ public class DrivingTests
     }
 
     [Fact]
-    public void J15_AutoMoveFireworksDriveCarAtMaxspeed()
+    public void AutoMoveFireworksDriveCarAtMaxspeed()
     {
         Begin();
         CarAutoMove auto = null;

@@ -115,7 +115,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_TitleIconShakesSoundsAndLoadsStartOnce()
+    public void TitleIconShakesSoundsAndLoadsStartOnce()
     {
         Data.IsShowFire = true;
         GameObject icon = null;
@@ -151,7 +151,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_CarListDragsStayInRangeAndSpringBack()
+    public void CarListDragsStayInRangeAndSpringBack()
     {
         Build();
         DragGesture g = new DragGesture { DeltaMove = new Vector2(100, 0) };
@@ -180,7 +180,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_CarTapPicksTheCarAndLoadsAssemble()
+    public void CarTapPicksTheCarAndLoadsAssemble()
     {
         Build();
         Tap(car2);
@@ -198,7 +198,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_EmptyTapAndSecondCarTapDoNothing()
+    public void EmptyTapAndSecondCarTapDoNothing()
     {
         Build();
         Tap(null);
@@ -213,7 +213,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_BackFromAssemblyShowsTheCarAndFireworksOnce()
+    public void BackFromAssemblyShowsTheCarAndFireworksOnce()
     {
         Host.LevelLoading += n => Objects();
         Data.Pos = -12;
@@ -239,7 +239,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_TappedDriverHopsToTheSeatAndThePreviousOneBack()
+    public void TappedDriverHopsToTheSeatAndThePreviousOneBack()
     {
         PlayerPrefs.SetString("CarName", "Racer");
         Build(true);
@@ -258,7 +258,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_LockedDriverUnpaidStaysAndThePromptCloseSendsTheCameraBack()
+    public void LockedDriverUnpaidStaysAndThePromptCloseSendsTheCameraBack()
     {
         PlayerPrefs.SetString("CarName", "Racer");
         Build(true);
@@ -273,7 +273,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_GoLoadsNewSelectAndBackReturnsToTheList()
+    public void GoLoadsNewSelectAndBackReturnsToTheList()
     {
         Host.LevelLoading += n => Objects();
         PlayerPrefs.SetString("CarName", "Racer");
@@ -302,7 +302,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_StartLocksNonFreeCarsAndDriversUntilBought()
+    public void StartLocksNonFreeCarsAndDriversUntilBought()
     {
         Host.LevelLoading += n => Objects();
         PlayerPrefs.SetString("CarName", "Racer");

@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class PropTests2
+public class WaterBridgeAndObstacleTests
 {
-    public PropTests2() { World.New(); }
+    public WaterBridgeAndObstacleTests() { World.New(); }
 
     const string TE = "OnTriggerEnter2D", CE = "OnCollisionEnter2D";
     static CardFigerMove Car(string name = "Racer", int scene = 1)
@@ -34,7 +34,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J22_WaterPushesTiltsSpraysSoundsAndFloatsInScene2()
+    public void WaterPushesTiltsSpraysSoundsAndFloatsInScene2()
     {
         CardFigerMove car = Car(scene: 2);
         Rigidbody2D body = car.CarBodyRigibody[0];
@@ -83,7 +83,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J22_StoneCarInWaterUsesTorque100AndPush10()
+    public void StoneCarInWaterUsesTorque100AndPush10()
     {
         CardFigerMove car = Car("StoneCar");
         car.gameObject.AddComponent<SingleaBodyCarAngleController>();
@@ -95,7 +95,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J23_MagnetGivesTheStarColliderThatCollectsStars()
+    public void MagnetGivesTheStarColliderThatCollectsStars()
     {
         CardFigerMove car = Car();
         Host.Prefab("Prefab/StartCollider", r =>
@@ -162,7 +162,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J24_BubblesDriftLeftAndPopOnTouchOrAfterTheirTime()
+    public void BubblesDriftLeftAndPopOnTouchOrAfterTheirTime()
     {
         Collider2D car = Col(Car());
         Sprite[] frames = Enumerable.Range(0, 5).Select(i => new Sprite()).ToArray();
@@ -191,7 +191,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J25_RocksDropOneASecondAndShatterOnHit()
+    public void RocksDropOneASecondAndShatterOnHit()
     {
         CardFigerMove car = Car();
         GameObject rock = Host.Prefab("Prefab/Rock", r =>
@@ -245,7 +245,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J26_BridgePiecesCrackFallFadeAndGo()
+    public void BridgePiecesCrackFallFadeAndGo()
     {
         CardFigerMove car = Car();
         Collider2D wheel = Col(car.FrontWheel.transform), body = Col(car);
@@ -305,7 +305,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J26_BridgeSwitchesActOnTheCarOnly()
+    public void BridgeSwitchesActOnTheCarOnly()
     {
         CardFigerMove car = Car();
         Rigidbody2D fall = null, circle = null, rail = null;
@@ -357,7 +357,7 @@ public class PropTests2
     }
 
     [Fact]
-    public void J27_RoadBlockIsShovedAlongTravelAndIgnoredAfterTwoHits()
+    public void RoadBlockIsShovedAlongTravelAndIgnoredAfterTwoHits()
     {
         CardFigerMove car = Car();
         Physics2D.IgnoreLayerCollision(20, 9, true);

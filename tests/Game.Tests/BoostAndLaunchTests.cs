@@ -4,9 +4,9 @@ using UnityEngine;
 using Xunit;
 using static Xunit.Assert;
 
-public class PropTests1
+public class BoostAndLaunchTests
 {
-    public PropTests1() { World.New(); }
+    public BoostAndLaunchTests() { World.New(); }
 
     CardFigerMove car;
     Collider2D ground;
@@ -51,7 +51,7 @@ public class PropTests1
     static void Near(Vector3 a, Vector3 b) { True(Vector3.Distance(a, b) < 1e-3f, a + " != " + b); }
 
     [Fact]
-    public void J16_BoostPadsAddSpeedInTravelDirectionAndHoldAddSpeedState()
+    public void BoostPadsAddSpeedInTravelDirectionAndHoldAddSpeedState()
     {
         addSpeedBoard board = null; SingleAddSpeed single = null; SpeedBoardAddSpeed strip = null;
         Drive(() =>
@@ -97,7 +97,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J17_RocketShownThenPushesCarWithFlamesForTwoSeconds()
+    public void RocketShownThenPushesCarWithFlamesForTwoSeconds()
     {
         GameObject rocket = null; RightRocketShow show = null;
         Drive(() =>
@@ -132,7 +132,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J17_RocketHalvedForTwoBodiesBackwardAndNoWheelPushOffGround()
+    public void RocketHalvedForTwoBodiesBackwardAndNoWheelPushOffGround()
     {
         Rocket r = null;
         Drive(() => { r = Prop<Rocket>(); r.ForceNumber = 10; r.IsGroundRocket = false; }, true);
@@ -143,7 +143,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J18_LoopBoostEntryExitGravityAndGate()
+    public void LoopBoostEntryExitGravityAndGate()
     {
         GameObject ring = null; RockAddSpeed rock = null; RingGravityControl grav = null; CircleRingControl gate = null;
         Drive(() =>
@@ -200,7 +200,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J18_MirroredLoopRunsLeft()
+    public void MirroredLoopRunsLeft()
     {
         GameObject ring = null; LeftRockAddSpeed rock = null;
         Drive(() =>
@@ -231,7 +231,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J19_SpringEnterSoftensJointInSpeedRangeThenRestores()
+    public void SpringEnterSoftensJointInSpeedRangeThenRestores()
     {
         SpringJoint2D normal = null, room = null;
         SpringEnter ns = null, rs = null;
@@ -277,7 +277,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J19_SpringBoardLaunchesLevelLandingThenTapFliesAtSkySpeed()
+    public void SpringBoardLaunchesLevelLandingThenTapFliesAtSkySpeed()
     {
         NewSpringBoard nb = null; GameObject bridge = null, bottom = null; SpringBoardCollider pad = null;
         Drive(() =>
@@ -327,7 +327,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J20_GateCannonStopsTurnsFiresAndClosesBothWays()
+    public void GateCannonStopsTurnsFiresAndClosesBothWays()
     {
         Barrer b = null; Collider2D lc = null, rc = null; LeftToBarrer ltb = null;
         Drive(() =>
@@ -397,7 +397,7 @@ public class PropTests1
     }
 
     [Fact]
-    public void J21_BarrelCannonHoldsCarTurnsFiresAndTurnsBack()
+    public void BarrelCannonHoldsCarTurnsFiresAndTurnsBack()
     {
         AddCarForce c = Cannon(false);
         HingeJoint2D h = c.LeftJoint;
@@ -427,7 +427,7 @@ public class PropTests1
     }
 
     [Theory, InlineData(true, "Two", 1375), InlineData(false, "GolfCar", 2475)]
-    public void J21_CannonImpulseByCarKind(bool two, string root, float vx)
+    public void CannonImpulseByCarKind(bool two, string root, float vx)
     {
         Cannon(two);
         car.transform.parent.name = root;

@@ -2,9 +2,9 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class PropTests3
+public class ZoneSoundAndEffectTests
 {
-    public PropTests3() { World.New(); }
+    public ZoneSoundAndEffectTests() { World.New(); }
 
     static CardFigerMove Car() { Level.Drive("L", 1, true); Host.Frame(); return CardFigerMove._instance; }
     static Collider2D Col(string tag, string name = null) { return Level.Add(name ?? tag, null, tag, typeof(BoxCollider2D)).GetComponent<Collider2D>(); }
@@ -14,7 +14,7 @@ public class PropTests3
     static float Alpha(GameObject g) { return g.GetComponent<SpriteRenderer>().color.a; }
 
     [Fact]
-    public void J28_GravityZoneFlipsAndRestoresEnteringBody()
+    public void GravityZoneFlipsAndRestoresEnteringBody()
     {
         Rigidbody2D body = Car().CarBodyRigibody[0];
         GameObject flip = Level.Add("Flip", null, null, typeof(GravityControl)), back = Level.Add("Back", null, null, typeof(GravityControl));
@@ -26,7 +26,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J29_DoorOpensOnceOnFirstHitNotByBullet()
+    public void DoorOpensOnceOnFirstHitNotByBullet()
     {
         GameObject door = Level.Add("Door", null, null, typeof(Animator), typeof(Door));
         Animator anim = door.GetComponent<Animator>();
@@ -41,7 +41,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J30_BridgeSoundsOnlyWhileVisible()
+    public void BridgeSoundsOnlyWhileVisible()
     {
         GameObject s = null, x = null, c = null;
         Host.Build(() =>
@@ -71,7 +71,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J30_PropSoundsForTheirHittersOnly()
+    public void PropSoundsForTheirHittersOnly()
     {
         GameObject y = null, j = null, link = null, roll = null;
         GlassRode glass = null;
@@ -109,7 +109,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J31_AirborneCarIsTurnedTowardLevel()
+    public void AirborneCarIsTurnedTowardLevel()
     {
         CardFigerMove car = Car();
         Transform t = car.transform;
@@ -133,7 +133,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J32_NoTapZonesTurnCarTapsOff()
+    public void NoTapZonesTurnCarTapsOff()
     {
         CardFigerMove car = Car();
         Collider2D body = car.GetComponent<Collider2D>();
@@ -153,7 +153,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J33_CarDropsAndFiresOnlyOutsideBand()
+    public void CarDropsAndFiresOnlyOutsideBand()
     {
         CardFigerMove car = Car();
         GameObject c = car.gameObject;
@@ -203,7 +203,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J33_ShaftsKeepThreePillarsThatFadeInFallAndFadeOut()
+    public void ShaftsKeepThreePillarsThatFadeInFallAndFadeOut()
     {
         shaftController.ShaftsList.Clear();
         GameObject pre = Host.Prefab("Prefab/Shaft", r => { r.AddComponent<SpriteRenderer>(); r.AddComponent<Shaft>(); });
@@ -239,7 +239,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J33_BottomCollidersFollowBandAndPropellerSpins()
+    public void BottomCollidersFollowBandAndPropellerSpins()
     {
         CardFigerMove car = Car();
         GameObject c = car.gameObject;
@@ -283,7 +283,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J33_EffectsFadeOrRemoveThemselves()
+    public void EffectsFadeOrRemoveThemselves()
     {
         GameObject up = null, fx = null, fire = null, spark = null;
         Host.Build(() =>
@@ -312,7 +312,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J34_SmokeFollowsCarSpeedAndControl()
+    public void SmokeFollowsCarSpeedAndControl()
     {
         CardFigerMove car = Car();
         ParticleSystem smoke = null, trail = null;
@@ -339,7 +339,7 @@ public class PropTests3
     }
 
     [Fact]
-    public void J35_ScenerySetsCloudsBordersAndLayers()
+    public void ScenerySetsCloudsBordersAndLayers()
     {
         Transform a = null, b = null, border = null, mass = null;
         Host.Build(() =>
