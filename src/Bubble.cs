@@ -10,16 +10,12 @@ public class Bubble : MonoBehaviour
     [HideInInspector]
     private SpriteRenderer BubbleSpriteRender;
     public Sprite[] BubbleSprites;
-    private float timer;
-// // 计时器
-    private int Index;
-// // 从第一张图片开始
-    private bool isPlayeDead;
-// // 碰到Ground
+    private float timer; // 计时器
+    private int Index; // 从第一张图片开始
+    private bool isPlayeDead; // 碰到Ground
     private float LiveTimer;
     private float lifeTime;
-    private int FrameCount=10;
-//  // 帧数
+    private int FrameCount=10; // 帧数
     void Start()
     {
         timer = 0;

@@ -29,9 +29,7 @@ public class CarCommentDrag : MonoBehaviour
     /// runs at most ShowPoints.Length times.
     /// </summary>
     public static int SnapCount = 1;
-    /*
-   / Use this for initialization
-   */
+    // Use this for initialization
     public void Awake()
     {
         SnapCount = 1;

@@ -16,10 +16,10 @@ public class FollowTarget2 : MonoBehaviour
     void LateUpdate()
     {
         transform.position = Targets.position + follow;
-        Vector3 T = transform.position;
-		if (T.y>15.2f)
+        Vector3 position = transform.position;
+		if (position.y>15.2f)
 		{
-            transform.position = new Vector3(T.x, 15.2f, T.z);
+            transform.position = new Vector3(position.x, 15.2f, position.z);
 		}
         // Left limit clamp; the border flag is rewritten every frame so it is true only while
         // clamped.

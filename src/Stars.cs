@@ -7,9 +7,9 @@ using System.Collections;
 public class Stars : MonoBehaviour 
 {
     Animator StartAnimator;
-// // 平滑度
+    // 平滑度
     float smooth = 20.0f;
-// // 是否触底
+    // 是否触底
     float distance = 0.1f;
     void Start () 
     {
@@ -44,8 +44,8 @@ public class Stars : MonoBehaviour
         // with the moving car.
         transform.parent = Player;
         transform.localScale=new Vector2(0.5f,0.5f);
-// // 设置成父物体
-// // 时刻检测间距,如果小于一定距离,那么销毁物体
+        // 设置成父物体
+        // 时刻检测间距,如果小于一定距离,那么销毁物体
         while (true)
         {
             // Steps by smooth times the fixed timestep, e.g. 20 × 0.02 = 0.4 units per step,
@@ -59,7 +59,7 @@ public class Stars : MonoBehaviour
                 transform.localPosition = Vector3.zero;
                 // The 0.35 s delay lets the sped-up touch animation play before the object goes.
                 Destroy(this.gameObject, 0.35f);
-// // 删除物体
+                // 删除物体
                 break;
             }
             yield return new WaitForFixedUpdate();
